@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Count : MonoBehaviour {
+
+	public int goggles;
+
+	public GameObject[] go;
+
+	void Start () {
+	
+	}
+
+	void Update () {
+
+	// Total stars across exactly two level buttons; go needs at least two entries.
+	goggles = go[0].GetComponent<FcnbvationLevel>().points + go[1].GetComponent<FcnbvationLevel>().points;
+
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class DestroyPeople : MonoBehaviour {
+
+	/// <summary>
+	/// Removes pedestrians entering this trigger; other tags pass through untouched.
+	/// </summary>
+	void OnTriggerEnter(Collider bullet)
+	{
+		if(bullet.tag == "People")
+		{
+			Destroy(bullet.gameObject);
+		}
+	}
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class Spavn : MonoBehaviour {
+
+	public bool Active;
+	
+	public GameObject[] Car;
+	
+	public int random;
+	
+	public float timer;
+	public float timerSS;
+	
+	public bool Xyz;
+	
+	void Start () {
+	if(Active)
+	{
+	random = Random.Range(0,Car.Length);	
+	Instantiate(Car[random]);
+	Car[random].transform.position = gameObject.transform.position;
+	Car[random].transform.rotation = gameObject.transform.rotation;
+	}
+	}
+
+	void Update () {		
+		// Timer counts frames, not seconds; with timerSS 100 a car spawns every 101 frames.
+		timer--;
+		
+		if(timer < 0)
+		{
+			// The int Range excludes its upper bound, so every index is valid; an empty Car array
+			// throws.
+			random = Random.Range(0,Car.Length);	
+			Instantiate(Car[random]);
+			Car[random].transform.position = gameObject.transform.position;
+			Car[random].transform.rotation = gameObject.transform.rotation;
+
+			timer = timerSS;
+
+			// Xyz points the look-ahead ray along +x, otherwise along -x.
+			if(Xyz)
+			Car[random].GetComponent<CarS>().local = new Vector3(1,0,0);
+			else
+			Car[random].GetComponent<CarS>().local = new Vector3(-1,0,0);
+		}
+	}
+}
