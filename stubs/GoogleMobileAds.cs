@@ -1,0 +1,29 @@
+// Stand-in for the mobile ad plug-in: no ad is served; a banner keeps what it was asked for.
+namespace GoogleMobileAds.Api {
+	public enum AdPosition { Top, Bottom }
+
+	public class AdSize {
+		public static readonly AdSize Banner = new AdSize();
+	}
+
+	public class AdRequest {
+		public class Builder {
+			public AdRequest Build() { return new AdRequest(); }
+		}
+	}
+
+	public class BannerView {
+		public static BannerView Last;
+		public readonly string AdUnitId;
+		public readonly AdSize Size;
+		public readonly AdPosition Position;
+		public AdRequest Request;
+
+		public BannerView(string adUnitId, AdSize size, AdPosition position) {
+			AdUnitId = adUnitId; Size = size; Position = position;
+			Last = this;
+		}
+
+		public void LoadAd(AdRequest request) { Request = request; }
+	}
+}
