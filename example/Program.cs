@@ -85,7 +85,7 @@ public static class Program {
 
 		var man = Make("Pedestrian", tag: "People", radius: 1, trigger: false, active: false);
 		man.AddComponent<People>();
-		man.AddComponent<NavMeshAgent>().speed = 30;
+		man.AddComponent<NavMeshAgent>().speed = 24;
 		man.AddComponent<Animator>();
 		var people = new GameObject("SpavnReople").AddComponent<SpavnReople>();
 		people.people = new[] { man };

@@ -17,9 +17,9 @@ public class Spavn : MonoBehaviour {
 	if(Active)
 	{
 	random = Random.Range(0,Car.Length);	
-	Instantiate(Car[random]);
-	Car[random].transform.position = gameObject.transform.position;
-	Car[random].transform.rotation = gameObject.transform.rotation;
+	GameObject car = Instantiate(Car[random]);
+	car.transform.position = gameObject.transform.position;
+	car.transform.rotation = gameObject.transform.rotation;
 	}
 	}
 
@@ -32,17 +32,17 @@ public class Spavn : MonoBehaviour {
 			// The int Range excludes its upper bound, so every index is valid; an empty Car array
 			// throws.
 			random = Random.Range(0,Car.Length);	
-			Instantiate(Car[random]);
-			Car[random].transform.position = gameObject.transform.position;
-			Car[random].transform.rotation = gameObject.transform.rotation;
+			GameObject car = Instantiate(Car[random]);
+			car.transform.position = gameObject.transform.position;
+			car.transform.rotation = gameObject.transform.rotation;
 
 			timer = timerSS;
 
 			// Xyz points the look-ahead ray along +x, otherwise along -x.
 			if(Xyz)
-			Car[random].GetComponent<CarS>().local = new Vector3(1,0,0);
+			car.GetComponent<CarS>().local = new Vector3(1,0,0);
 			else
-			Car[random].GetComponent<CarS>().local = new Vector3(-1,0,0);
+			car.GetComponent<CarS>().local = new Vector3(-1,0,0);
 		}
 	}
 }

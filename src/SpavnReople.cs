@@ -16,13 +16,13 @@ public class SpavnReople : MonoBehaviour {
 
 			random = Random.Range(0,people.Length);	
 
-			Instantiate(people[random]);
+			GameObject man = Instantiate(people[random]);
 			
 			// Start and target are drawn separately and can be the same point, in which case
 			// People removes the pedestrian at once.
-			people[random].transform.position = point[Random.Range(0, point.Length)].transform.position;
+			man.transform.position = point[Random.Range(0, point.Length)].transform.position;
 
-			people[random].GetComponent<People>().Point = point[Random.Range(0, point.Length)];
+			man.GetComponent<People>().Point = point[Random.Range(0, point.Length)];
 
 	}
 	
@@ -34,11 +34,11 @@ public class SpavnReople : MonoBehaviour {
 		if(timer < 0)
 		{
 			random = Random.Range(0,people.Length);	
-			Instantiate(people[random]);
+			GameObject man = Instantiate(people[random]);
 			
-			people[random].transform.position = point[Random.Range(0, point.Length)].transform.position;
+			man.transform.position = point[Random.Range(0, point.Length)].transform.position;
 
-			people[random].GetComponent<People>().Point = point[Random.Range(0, point.Length)];
+			man.GetComponent<People>().Point = point[Random.Range(0, point.Length)];
 
 			timer = timerSS;
 		}

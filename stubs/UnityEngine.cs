@@ -63,6 +63,7 @@ namespace UnityEngine {
 		}
 
 		public static GameObject FindWithTag(string tag) => Engine.objects.Find(o => o.active && o.tag == tag);
+		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.FindAll(o => o.active && o.tag == tag).ToArray();
 		public static GameObject Find(string name) => Engine.objects.Find(o => o.active && o.name == name);
 
 		// Calls the named method on each component, with the value where it takes one parameter.
