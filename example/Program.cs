@@ -122,7 +122,7 @@ public static class Program {
 
 	public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
-	static bool Shown(string name) { return GameObject.Find(name) != null; }
+	public static bool Shown(string name) { return GameObject.Find(name) != null; }
 
 	static void Say(string line) { Console.WriteLine("[level " + Application.loadedLevel + "] " + line); }
 
