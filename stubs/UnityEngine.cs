@@ -212,7 +212,7 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		internal static System.Random seeded = new System.Random(1);
+		internal static System.Random seeded;
 		public static int Range(int min, int max) => seeded.Next(min, max);
 	}
 
@@ -250,13 +250,14 @@ namespace UnityEngine {
 
 		public static void Register(int buildIndex, Action build) => builders[buildIndex] = build;
 
-		/// <summary>Empties the scene and builds the level now.</summary>
+		/// <summary>Empties the scene and builds the level now; each scene's random draws repeat.</summary>
 		public static void Load(int buildIndex) {
 			foreach (GameObject o in objects) Kill(o);
 			objects.Clear();
 			touching.Clear();
 			doomed.Clear();
 			asked = null;
+			Random.seeded = new System.Random(buildIndex);
 			Application.loadedLevel = buildIndex;
 			builders[buildIndex]();
 		}
