@@ -124,7 +124,7 @@ public static class Program {
 
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }
 
-	static void Say(string line) { Console.WriteLine("[level " + Application.loadedLevel + "] " + line); }
+	static void Say(string line) { Console.WriteLine("[scene " + Application.loadedLevel + "] " + line); }
 
 	static void Score() {
 		int stars = 0;
