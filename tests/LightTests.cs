@@ -19,19 +19,21 @@ public class LightTests {
 		return runs;
 	}
 
-	static int FramesFor(float units) { return (int)(units / (1 + Time.deltaTime)); }
+	// A run of Reg lasts as many frames as the timer, losing 1 + deltaTime a frame, takes to drop by units.
+	static void Lasts((bool reg, int frames) run, bool reg, float units) {
+		int frames = (int)(units / (1 + Time.deltaTime));
+		Assert.Equal(reg, run.reg);
+		Assert.InRange(run.frames, frames - 1, frames + 1);
+	}
 
 	[Fact]
 	public void OneModeStaysOffAFullCycleThenHoldsRegForTimeRedAndClearsForTimeGreen() {
 		Play.Load(2);
 		var svet = Program.Find<Svetofor>("Svetofor");
 		var runs = Runs(svet, 2500);
-		Assert.False(runs[0].reg);
-		Assert.InRange(runs[0].frames, FramesFor(svet.TimeRed + svet.TimeGreen) - 1, FramesFor(svet.TimeRed + svet.TimeGreen) + 1);
-		Assert.True(runs[1].reg);
-		Assert.InRange(runs[1].frames, FramesFor(svet.TimeRed) - 1, FramesFor(svet.TimeRed) + 1);
-		Assert.False(runs[2].reg);
-		Assert.InRange(runs[2].frames, FramesFor(svet.TimeGreen) - 1, FramesFor(svet.TimeGreen) + 1);
+		Lasts(runs[0], false, svet.TimeRed + svet.TimeGreen);
+		Lasts(runs[1], true, svet.TimeRed);
+		Lasts(runs[2], false, svet.TimeGreen);
 		Assert.True(runs[3].reg);
 	}
 
@@ -44,8 +46,7 @@ public class LightTests {
 		svet.Greens = true;
 		var runs = Runs(svet, 1200);
 		Assert.Equal(2, runs.Count);
-		Assert.True(runs[0].reg);
-		Assert.InRange(runs[0].frames, FramesFor(svet.TimeRed + svet.TimeGreen) - 1, FramesFor(svet.TimeRed + svet.TimeGreen) + 1);
+		Lasts(runs[0], true, svet.TimeRed + svet.TimeGreen);
 		Assert.False(svet.Greens);
 	}
 }
