@@ -79,16 +79,16 @@ public class Level : MonoBehaviour {
 	}
 	public void Further()
 	{
-		// The save still runs after the load call; count is the star score from Update.
+		// The save still runs after the load call; it keeps the better of count and the saved best.
 		Application.LoadLevel(nube);
-		PlayerPrefs.SetInt(Namelevel,count);
+		PlayerPrefs.SetInt(Namelevel,Mathf.Max(count,PlayerPrefs.GetInt(Namelevel)));
 	}
 
 	public void Menu()
 	{
-		// Loads build index 1 and saves the current score the same way Further does.
+		// Loads build index 1 and saves the best score the same way Further does.
 		Application.LoadLevel(1);
-		PlayerPrefs.SetInt(Namelevel,count);
+		PlayerPrefs.SetInt(Namelevel,Mathf.Max(count,PlayerPrefs.GetInt(Namelevel)));
 	}
 
 	/// <summary>

@@ -25,5 +25,7 @@ namespace GoogleMobileAds.Api {
 		}
 
 		public void LoadAd(AdRequest request) { Request = request; }
+
+		public void Destroy() { Request = null; }
 	}
 }

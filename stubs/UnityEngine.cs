@@ -205,6 +205,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
+		public static int Max(int a, int b) => Math.Max(a, b);
 	}
 
 	public static class Time {
@@ -262,7 +263,7 @@ namespace UnityEngine {
 			builders[buildIndex]();
 		}
 
-		/// <summary>Start, Update, contacts, destroys, then a level that was asked for.</summary>
+		/// <summary>Start, Update, contacts, destroys (OnDestroy), then a level that was asked for.</summary>
 		public static void Frame() {
 			var live = new List<Behaviour>();
 			foreach (GameObject o in objects.ToArray())
@@ -288,7 +289,10 @@ namespace UnityEngine {
 
 		static void Kill(Object o) {
 			o.destroyed = true;
-			if (o is GameObject g) foreach (Component c in g.components) c.destroyed = true;
+			if (o is GameObject g) foreach (Component c in g.components) {
+				c.destroyed = true;
+				if (c is Behaviour b && b.started) Method(b.GetType(), "OnDestroy")?.Invoke(b, null);
+			}
 		}
 
 		internal static List<Collider> Colliders() {

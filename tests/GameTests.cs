@@ -113,13 +113,16 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void CrossingOffTheZebraGivesTwoStarsWithError3AndMenuSavesThem() {
+	public void CrossingOffTheZebraGivesTwoStarsWithError3AndMenuSavesThemKeepingABetterBest() {
 		Level level = Cross(-12);
 		Assert.True(level.Zvezda_2.activeSelf && !level.Zvezda_3.activeSelf && level.error.activeSelf && level.error_3.activeSelf);
 		level.Menu();
 		Engine.Frame();
 		Assert.Equal(2, PlayerPrefs.GetInt(level.Namelevel));
 		Assert.Equal(1, Application.loadedLevel);
+		PlayerPrefs.SetInt(level.Namelevel, 3);
+		level.Menu();
+		Assert.Equal(3, PlayerPrefs.GetInt(level.Namelevel));
 	}
 
 	[Fact]

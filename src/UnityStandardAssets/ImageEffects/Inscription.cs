@@ -16,7 +16,7 @@ namespace UnityStandardAssets.ImageEffects
 	void Update () {
 		gameObject.GetComponent<Grayscale> ().rampOffset = start;
 		start += speed * Time.deltaTime;
-		if (start > 0f) {
+		if (start > 0f && speed > 0f) {
 			// Flip direction once past zero so the ramp fades back toward -1.
 			speed = -speed;
 				}
