@@ -26,12 +26,12 @@ public static class Program {
 		var m = new GameObject("Menu").AddComponent<Menu>();
 		m.startic = Make("Start panel");
 		m.Level = Make("Level list", active: false);
-		Make("Count", tag: "Glav").AddComponent<Count>().go = new[] { LevelButton("Level 1", 2, 0), LevelButton("Level 2", 3, 3) };
+		Make("Count", tag: "Glav").AddComponent<Count>().go = new[] { MakeLevelButton("Level 1", 2, 0), MakeLevelButton("Level 2", 3, 3) };
 		new GameObject("Baner").AddComponent<Baner>();
 	}
 
-	static GameObject LevelButton(string name, int nomer, int openInt) {
-		var f = Make(name).AddComponent<FcnbvationLevel>();
+	static GameObject MakeLevelButton(string name, int nomer, int openInt) {
+		var f = Make(name).AddComponent<LevelButton>();
 		f.Nomer = nomer;
 		f.nameLevelLoad = "Level" + nomer;
 		f.openInt = openInt;
@@ -87,7 +87,7 @@ public static class Program {
 		man.AddComponent<People>();
 		man.AddComponent<NavMeshAgent>().speed = 24;
 		man.AddComponent<Animator>();
-		var people = new GameObject("SpavnReople").AddComponent<SpavnReople>();
+		var people = new GameObject("SpavnPeople").AddComponent<SpavnPeople>();
 		people.people = new[] { man };
 		people.point = new[] { Make("Point", 8, 40), Make("Point", 8, -40) };
 		people.timerSS = 100;
@@ -143,10 +143,10 @@ public static class Program {
 		Say("menu loaded");
 		Find<Menu>("Menu").Starts();
 		Say("Starts: level list " + Shown("Level list") + ", start panel " + Shown("Start panel"));
-		Find<FcnbvationLevel>("Level 2").LevelLoading();
+		Find<LevelButton>("Level 2").LevelLoading();
 		Engine.Frame();
 		Say("click on the locked level 2 ignored; its cross shown: " + Shown("Level 2 cross"));
-		Find<FcnbvationLevel>("Level 1").LevelLoading();
+		Find<LevelButton>("Level 1").LevelLoading();
 		Engine.Frame();
 		Engine.Frame();
 		Find<Level>("Level").ButtonStart();
@@ -170,8 +170,8 @@ public static class Program {
 		Score();
 		Find<Level>("Level").Menu();
 		Engine.Frames(3);
-		Say("Menu: saved " + PlayerPrefs.GetInt("Level3") + " under Level3; stars shown: level 1 " + Find<FcnbvationLevel>("Level 1").points
-			+ ", level 2 " + Find<FcnbvationLevel>("Level 2").points + "; level 2 open: " + !Find<FcnbvationLevel>("Level 2").Looc);
+		Say("Menu: saved " + PlayerPrefs.GetInt("Level3") + " under Level3; stars shown: level 1 " + Find<LevelButton>("Level 1").points
+			+ ", level 2 " + Find<LevelButton>("Level 2").points + "; level 2 open: " + !Find<LevelButton>("Level 2").Looc);
 		Find<Menu>("Menu").Exits();
 		Say("Exits: quit " + Engine.Quit);
 	}

@@ -13,7 +13,7 @@ public class Count : MonoBehaviour {
 	void Update () {
 
 	// Total stars across exactly two level buttons; go needs at least two entries.
-	goggles = go[0].GetComponent<FcnbvationLevel>().points + go[1].GetComponent<FcnbvationLevel>().points;
+	goggles = go[0].GetComponent<LevelButton>().points + go[1].GetComponent<LevelButton>().points;
 
 	}
 }

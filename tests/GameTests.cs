@@ -37,8 +37,8 @@ public class GameTests {
 	[Fact]
 	public void LevelSelectShowsSavedStarsAndOpensOnceEnoughAreWon() {
 		Play.Load(1);
-		var first = Program.Find<FcnbvationLevel>("Level 1");
-		var second = Program.Find<FcnbvationLevel>("Level 2");
+		var first = Program.Find<LevelButton>("Level 1");
+		var second = Program.Find<LevelButton>("Level 2");
 		Assert.Equal(AdPosition.Bottom, BannerView.Last.Position);
 		Assert.NotNull(BannerView.Last.Request);
 		PlayerPrefs.SetInt(first.nameLevelLoad, 1);

@@ -10,7 +10,7 @@ public class PeopleTests {
 	[Fact]
 	public void SpawnedPedestriansStandAtAPointAndWalkTowardAnother() {
 		Play.Load(3);
-		var points = Program.Find<SpavnReople>("SpavnReople").point;
+		var points = Program.Find<SpavnPeople>("SpavnPeople").point;
 		Assert.NotEmpty(People());
 		foreach (GameObject man in People()) {
 			Assert.Contains(points, p => p.transform.position.Equals(man.transform.position));

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SpavnReople : MonoBehaviour {
+public class SpavnPeople : MonoBehaviour {
 
 	public GameObject[] people;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class FcnbvationLevel : MonoBehaviour {
+public class LevelButton : MonoBehaviour {
 	public int Nomer;
 
 	public string nameLevelLoad;
