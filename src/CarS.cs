@@ -30,11 +30,11 @@ public class CarS : MonoBehaviour {
 		rasto = Svet.GetComponent<Svetofor>().distation;
 	}
 
-	void OnCollisionStay(Collision bul)
+	void OnCollisionStay(Collision coll)
 	{
-		if(bul.gameObject.tag == "Car")
+		if(coll.gameObject.tag == "Car")
 		{
-			Destroy(bul.gameObject);
+			Destroy(coll.gameObject);
 		}
 	}
 

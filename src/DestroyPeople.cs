@@ -5,11 +5,11 @@ public class DestroyPeople : MonoBehaviour {
 	/// <summary>
 	/// Removes pedestrians entering this trigger; other tags pass through untouched.
 	/// </summary>
-	void OnTriggerEnter(Collider bullet)
+	void OnTriggerEnter(Collider other)
 	{
-		if(bullet.tag == "People")
+		if(other.tag == "People")
 		{
-			Destroy(bullet.gameObject);
+			Destroy(other.gameObject);
 		}
 	}
 }

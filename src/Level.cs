@@ -94,9 +94,9 @@ public class Level : MonoBehaviour {
 	/// <summary>
 	/// Entering this trigger ends the run: the End panel shows and movement stops.
 	/// </summary>
-	void OnTriggerEnter(Collider bullet)
+	void OnTriggerEnter(Collider other)
 	{
-		if(bullet.tag == "Player")
+		if(other.tag == "Player")
 		{
 			End.SetActive(true);
 			player.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController>().enabled = false;

@@ -5,16 +5,16 @@ public class Ride : MonoBehaviour {
 	/// <summary>
 	/// Marks cars and pedestrians past this line so they stop obeying the light.
 	/// </summary>
-	void OnTriggerEnter(Collider bullet)
+	void OnTriggerEnter(Collider other)
 	{
-		if(bullet.tag == "Car")
+		if(other.tag == "Car")
 		{
-		bullet.gameObject.GetComponent<CarS>().ride = true;
+		other.gameObject.GetComponent<CarS>().ride = true;
 		}
 
-		if(bullet.tag == "People")
+		if(other.tag == "People")
 		{
-		bullet.gameObject.GetComponent<People>().ride = true;
+		other.gameObject.GetComponent<People>().ride = true;
 		}
 	}
 }

@@ -11,12 +11,12 @@ public class ToGreen : MonoBehaviour {
 		_Svetofor = GameObject.FindWithTag("Svetofor");
 	}
 
-	void OnTriggerEnter(Collider bullet)
+	void OnTriggerEnter(Collider other)
 	{
 		if(active)
 		{
 			// Counts once per trigger, and only when the player enters while Reg is set.
-			if(bullet.tag == "Player" && _Svetofor.GetComponent<Svetofor>().Reg)
+			if(other.tag == "Player" && _Svetofor.GetComponent<Svetofor>().Reg)
 			{
 				Boss.GetComponent<Level>().To_green_count++;
 				active = false;

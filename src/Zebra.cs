@@ -11,11 +11,11 @@ public class Zebra : MonoBehaviour {
 	/// <summary>
 	/// Each zebra trigger adds at most one to Walc_to_zebra_count.
 	/// </summary>
-	void OnTriggerEnter(Collider bullet)
+	void OnTriggerEnter(Collider other)
 	{
 		if(active)
 		{
-			if(bullet.tag == "Player")
+			if(other.tag == "Player")
 			{
 				Boss.GetComponent<Level>().Walc_to_zebra_count++;
 				active = false;
