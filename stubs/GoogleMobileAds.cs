@@ -14,13 +14,11 @@ namespace GoogleMobileAds.Api {
 
 	public class BannerView {
 		public static BannerView Last;
-		public readonly string AdUnitId;
-		public readonly AdSize Size;
 		public readonly AdPosition Position;
 		public AdRequest Request;
 
 		public BannerView(string adUnitId, AdSize size, AdPosition position) {
-			AdUnitId = adUnitId; Size = size; Position = position;
+			Position = position;
 			Last = this;
 		}
 
